@@ -1,0 +1,16 @@
+using UnityEngine;
+/// <summary>
+/// The camera, moved back to the menu view after a battle.
+/// </summary>
+public class CameraState : MonoBehaviour
+{
+    public static CameraState Instance;
+    void Awake()
+    {
+        Instance = this;
+    }
+    public void OnMainCamera()
+    {
+        transform.localPosition = new Vector3(0, 8, -10);
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+/// <summary>
+/// The player's top; its magnet ("citie") pulls in gold while shown.
+/// </summary>
+public class PlayerTuoLuo : MonoBehaviour
+{
+    GameObject _citie;
+    public void OnShowCitie(bool isShow)
+    {
+        if (!_citie)
+        {
+            _citie = new GameObject("citie");
+            _citie.transform.parent = transform;
+        }
+        _citie.SetActive(isShow);
+    }
+}

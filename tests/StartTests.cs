@@ -1,0 +1,25 @@
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void FirstRunOpensTheMainMenuAtLevelOne()
+    {
+        string _screen = GameRun.Run("show");
+        Assert.Contains("[MainPanel]", _screen);
+        Assert.Contains("btn_gold.title: 0\n", _screen);
+        Assert.Contains("txt_level: 1\n", _screen);
+        Assert.Contains("txt_attack: 攻击力：    10\n", _screen);
+        Assert.Contains("btn_upgrade.title: 100\n", _screen);
+        Assert.DoesNotContain("btn_xijin", _screen);
+    }
+
+    [Fact]
+    public void SavedGoldAndLevelShowAfterARestart()
+    {
+        string _screen = GameRun.Run("show", "Data_Total_Gold=500\nData_Game_Level=3\n");
+        Assert.Contains("btn_gold.title: 500\n", _screen);
+        Assert.Contains("txt_level: 3\n", _screen);
+        Assert.Contains("btn_xijin.icon url=ui://Main/gold_free", _screen);
+    }
+}
