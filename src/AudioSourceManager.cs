@@ -1,7 +1,4 @@
 using UnityEngine;
-/// <summary>
-/// Background music and sound effects; effects play only while the saved audio state is on.
-/// </summary>
 public class AudioSourceManager : MonoBehaviour
 {
     AudioSource _music;

@@ -1,7 +1,4 @@
 using FairyGUI;
-/// <summary>
-/// A panel: a window whose content is the UI package's component named after its UIPanelType.
-/// </summary>
 public class BasePanel : Window
 {
     protected UIManager _uiManager;

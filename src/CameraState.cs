@@ -1,7 +1,4 @@
 using UnityEngine;
-/// <summary>
-/// The camera, moved back to the menu view after a battle.
-/// </summary>
 public class CameraState : MonoBehaviour
 {
     public static CameraState Instance;

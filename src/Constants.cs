@@ -1,6 +1,3 @@
-/// <summary>
-/// Ad reward events: each is broadcast when its rewarded video completes.
-/// </summary>
 public class AdsEvents
 {
     public const string Ads_Rebirth = "Ads_Rebirth";
@@ -12,17 +9,11 @@ public class DataEvents
 {
     public const string Evt_refresh_gold = "Evt_refresh_gold";
 }
-/// <summary>
-/// Analytics event names.
-/// </summary>
 public class UMevt
 {
     public const string game_rebirth_number = "game_rebirth_number";
     public const string player_up_number = "player_up_number";
 }
-/// <summary>
-/// PlayerPrefs keys; the bullet and top keys are followed by an id.
-/// </summary>
 public class DataCounts
 {
     public const string Data_Total_Gold = "Data_Total_Gold";

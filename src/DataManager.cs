@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using UnityEngine;
-/// <summary>
-/// The data tables, read from Resources/Config, keyed by ID; and the saved total gold.
-/// </summary>
 public class DataManager
 {
     public static Dictionary<int, LevelBase> cfg_LevelBase;
@@ -25,9 +22,6 @@ public class DataManager
     {
         return JsonConvert.DeserializeObject<Dictionary<int, T>>(Resources.Load<TextAsset>("Config/" + name).text);
     }
-    /// <summary>
-    /// Adds delta to the saved total gold and returns the total; a change is broadcast as Evt_refresh_gold.
-    /// </summary>
     public static int OnChangeTotalGold(int delta)
     {
         int _total = PlayerPrefs.GetInt(DataCounts.Data_Total_Gold) + delta;

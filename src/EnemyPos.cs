@@ -1,7 +1,4 @@
 using UnityEngine;
-/// <summary>
-/// The enemies: the gold picked up in a battle, and the win when the last enemy is out.
-/// </summary>
 public class EnemyPos : MonoBehaviour
 {
     public static EnemyPos Instance;

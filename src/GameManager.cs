@@ -1,9 +1,6 @@
 using UnityEngine;
 using FairyGUI;
 using System.Numerics;
-/// <summary>
-/// The start: loads the data and the UI package, builds the player, enemies and camera, and opens the main menu.
-/// </summary>
 public class GameManager : MonoBehaviour
 {
     public static GameManager Instance;

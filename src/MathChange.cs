@@ -1,8 +1,5 @@
 using System.Globalization;
 using System.Numerics;
-/// <summary>
-/// Reads a number written with a unit, where K, M, B and T are each a thousand times the one before.
-/// </summary>
 public class MathChange
 {
     public static BigInteger GetChangeNumber(string text)

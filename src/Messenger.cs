@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 public delegate void Callback();
-/// <summary>
-/// Named events: listeners are added and removed by name and called by Broadcast.
-/// </summary>
 public static class Messenger
 {
     static Dictionary<string, Callback> _events = new Dictionary<string, Callback>();

@@ -1,7 +1,4 @@
 using UnityEngine;
-/// <summary>
-/// The player: builds the selected top and takes its death, which opens the revive prompt.
-/// </summary>
 public class MyPlayerTuoLuo : MonoBehaviour
 {
     public static MyPlayerTuoLuo Instance;

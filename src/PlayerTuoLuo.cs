@@ -1,7 +1,4 @@
 using UnityEngine;
-/// <summary>
-/// The player's top; its magnet ("citie") pulls in gold while shown.
-/// </summary>
 public class PlayerTuoLuo : MonoBehaviour
 {
     GameObject _citie;

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-/// <summary>
-/// Opens and closes the panels; a panel is built afresh each time it opens.
-/// </summary>
 public class UIManager
 {
     List<BasePanel> _panels = new List<BasePanel>();

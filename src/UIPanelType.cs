@@ -1,6 +1,3 @@
-/// <summary>
-/// The panels UIManager opens; each one's component in the UI package has the same name.
-/// </summary>
 public enum UIPanelType
 {
     MainPanel,

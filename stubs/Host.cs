@@ -11,52 +11,48 @@ public static class Host
     {
         new GameObject("GameManager").AddComponent<GameManager>();
         Frame();
-        string _line;
-        while ((_line = Console.ReadLine()) != null)
+        for (string _line; (_line = Console.ReadLine()) != null;)
         {
             if (Console.IsInputRedirected)
             {
                 Console.WriteLine("> " + _line);
             }
             string[] _args = _line.Trim().Split(' ', 2);
-            int _frames = 1;
+            string _arg = _args.Length > 1 ? _args[1] : "0";
+            int _frames = _args[0] == "wait" ? Seconds(_arg) : 1;
             try
             {
+                Input.mouse = _args[0] == "tap" || _args[0] == "hold";
+                for (int i = _args[0] == "hold" ? Seconds(_arg) : Input.mouse ? 1 : 0; i > 0; i--)
+                {
+                    Frame();
+                }
+                Input.mouseUp = Input.mouse;
+                Input.mouse = false;
+                Input.keyDown = _args[0] == "key" && Enum.TryParse(_arg, out KeyCode _key) ? _key : null;
                 switch (_args[0])
                 {
                     case "show": OnShow(); break;
-                    case "click": OnClick(_args[1]); break;
-                    case "tap":
-                    case "hold":
-                        Input.mouse = true;
-                        for (int i = _args[0] == "tap" ? 1 : Seconds(_args[1]); i > 0; i--)
-                        {
-                            Frame();
-                        }
-                        Input.mouse = false;
-                        Input.mouseUp = true;
-                        break;
-                    case "key": Input.keyDown = Enum.TryParse(_args[1], out KeyCode _key) ? _key : null; break;
-                    case "wait": _frames = Seconds(_args[1]); break;
-                    case "gold": EnemyPos.Instance.reward_gold += int.Parse(_args[1]); break;
+                    case "click": OnClick(_arg); break;
+                    case "gold": EnemyPos.Instance.reward_gold += int.Parse(_arg); break;
                     case "die": MyPlayerTuoLuo.Instance.OnPlayerDie(); break;
                     case "win": EnemyPos.Instance.OnGameWin(); break;
-                    default: Console.WriteLine("commands: show, click NAME, tap, hold S, key K, wait S, gold N, die, win"); break;
                 }
                 for (; _frames > 0; _frames--)
                 {
                     Frame();
+                    Input.mouseUp = false;
+                    Input.keyDown = null;
                 }
             }
             catch (Exception e)
             {
                 Console.WriteLine("error: " + (e.InnerException ?? e).Message);
             }
-            Input.mouseUp = false;
-            Input.keyDown = null;
         }
     }
-    static int Seconds(string text) => (int)Math.Round(float.Parse(text) * 60);
+    static int Seconds(string text) => (int)(float.Parse(text) * 60);
+    // As Unity does: Start once, then Update of every MonoBehaviour; then the UI's tweens and OnUpdate.
     static void Frame()
     {
         foreach (MonoBehaviour _behaviour in GameObject.scene.Where(g => g.activeSelf).SelectMany(g => g.components).ToList())
@@ -69,17 +65,14 @@ public static class Host
             Call(_behaviour, "Update");
         }
         GTween.Tick(Time.deltaTime);
-        foreach (Window _window in Window.shown.ToList())
-        {
-            _window.Tick();
-        }
+        Window.shown.ToList().ForEach(w => w.Tick());
     }
-    static void Call(MonoBehaviour behaviour, string method) => behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)?.Invoke(behaviour, null);
+    static void Call(MonoBehaviour behaviour, string method) => behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(behaviour, null);
     static void OnShow()
     {
         foreach (Window _window in Window.shown)
         {
-            Console.WriteLine("[" + _window.contentPane.name + "]" + (_window.contentPane.scaleX != 1 ? " scale=" + _window.contentPane.scaleX.ToString("0.##") : ""));
+            Console.WriteLine("[" + _window.contentPane.name + "]" + (_window.contentPane.scale != 1 ? " scale=" + _window.contentPane.scale.ToString("0.##") : ""));
             Print(_window.contentPane, "");
         }
         Console.WriteLine("scene: " + string.Join(", ", GameObject.scene.Where(g => g.activeSelf).Select(g => g.name)));
@@ -95,28 +88,26 @@ public static class Host
             }
         }
     }
+    // The named object in the top-most window that has it, then each further name a child of the one before.
     static void OnClick(string path)
     {
         string[] _names = path.Split('.');
-        for (int i = Window.shown.Count - 1; i >= 0; i--)
+        GObject _object = Window.shown.AsEnumerable().Reverse().Select(w => Find(w, _names[0])).FirstOrDefault(o => o != null);
+        foreach (string _name in _names.Skip(1))
         {
-            GObject _object = Find(Window.shown[i], _names[0]);
-            for (int j = 1; j < _names.Length && _object != null; j++)
-            {
-                _object = _object.asCom?.GetChild(_names[j]);
-            }
-            if (_object != null && _object.visible)
-            {
-                if (_object is GButton _button && _button.checkMode)
-                {
-                    _button.selected = !_button.selected;
-                    _button.onChanged.Call();
-                }
-                _object.onClick.Call();
-                return;
-            }
+            _object = _object?.asCom?.GetChild(_name);
         }
-        Console.WriteLine("nothing to click: " + path);
+        if (_object == null || !_object.visible)
+        {
+            Console.WriteLine("nothing to click: " + path);
+            return;
+        }
+        if (_object is GButton _button && _button.checkMode)
+        {
+            _button.selected = !_button.selected;
+            _button.onChanged.Call();
+        }
+        _object.onClick.Call();
     }
     static GObject Find(GComponent com, string name)
     {
