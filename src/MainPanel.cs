@@ -53,6 +53,10 @@ public class MainPanel : BasePanel
             shop_type = 1;
             ToOtherPanel(UIPanelType.ShopPanel, false, true);
         });
+        contentPane.GetChild("btn_set").onClick.Add(() =>
+        {
+            ToOtherPanel(UIPanelType.SetPanel, false, true);
+        });
         contentPane.GetChild("btn_start").onClick.Add(() =>
         {
         });
@@ -61,13 +65,13 @@ public class MainPanel : BasePanel
         btn_upgrade.onClick.Add(() =>
         {
             int _attack_up_number = PlayerPrefs.GetInt(DataCounts.Player_Up_gold_number);
-            // Checks the price of the next tier, index +1, but the charge below uses the current
-            // tier's price.
-            if (DataManager.OnChangeTotalGold(0) >= DataManager.cfg_AttackUp[_attack_up_number + 1].Gold)
+            // The price btn_upgrade shows: that of the tier after ads + gold upgrades.
+            int _price = DataManager.cfg_AttackUp[PlayerPrefs.GetInt(DataCounts.Player_Up_ads_number) + _attack_up_number + 1].Gold;
+            if (DataManager.OnChangeTotalGold(0) >= _price)
             {
                 GameManager.Instance.audioSourceManager.OnPlayClip(ResPath.clip_upgrade);
                 PlayerPrefs.SetInt(DataCounts.Player_Up_gold_number, _attack_up_number + 1);
-                DataManager.OnChangeTotalGold(-DataManager.cfg_AttackUp[_attack_up_number].Gold);
+                DataManager.OnChangeTotalGold(-_price);
                 OnSendTipBoxUI("升级成功");
                 AdsManager.Instance.Game_SendTestEvent(UMevt.player_up_number, "up");
                 OnRefreshData();
@@ -143,6 +147,7 @@ public class MainPanel : BasePanel
         _clickTime = 0;
         isEnterGame = false;
         super.visible = false;
+        OnChengAudioVitate();
         OnRefreshData();
         // The magnet button appears only after level 1.
         if (GameManager.Instance.game_level > 1 )
