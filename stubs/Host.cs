@@ -72,7 +72,7 @@ public static class Host
     {
         foreach (Window _window in Window.shown)
         {
-            Console.WriteLine("[" + _window.contentPane.name + "]" + (_window.contentPane.scale != 1 ? " scale=" + _window.contentPane.scale.ToString("0.##") : ""));
+            Console.WriteLine("[" + _window.contentPane.name + "]" + _window.contentPane.Describe() + (_window.contentPane.scale != 1 ? " scale=" + _window.contentPane.scale.ToString("0.##") : ""));
             Print(_window.contentPane, "");
         }
         Console.WriteLine("scene: " + string.Join(", ", GameObject.scene.Where(g => g.activeSelf).Select(g => g.name)));
