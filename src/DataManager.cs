@@ -42,7 +42,6 @@ public class TuoLuoBase
     public int ID;
     public string Name;
     public string Icon;
-    // A single top's price, or for a set (ID 100 and up) the id range "first,last" of its tops.
     public string Gold;
     public float IncomeAdd;
 }

@@ -4,7 +4,6 @@ public class MyPlayerTuoLuo : MonoBehaviour
     public static MyPlayerTuoLuo Instance;
     public bool isDie;
     public bool isBattle;
-    // Seconds of invulnerability left after a revive.
     public float wudi_time;
     public int select_tuoluoid;
     public PlayerTuoLuo PlayerTuoLuo;

@@ -1,9 +1,5 @@
 using UnityEngine;
 using FairyGUI;
-/// <summary>
-/// Shop: the tops page, where a top is bought with gold or selected, and the weapons page with each
-/// bullet's ammo. It opens on the page of MainPanel's shop_type.
-/// </summary>
 public class ShopPanel : BasePanel
 {
     GList list_tuoluo;

@@ -36,7 +36,11 @@ public class GObject
     protected virtual void OnUpdate()
     {
     }
-    internal virtual void Tick() => OnUpdate();
+    internal void Tick()
+    {
+        OnUpdate();
+        (this as GComponent)?.children.Where(c => c.visible).ToList().ForEach(c => c.Tick());
+    }
     public virtual void Dispose()
     {
     }
@@ -124,13 +128,8 @@ public class GComponent : GObject
         _controllers.AddRange(xml.element.Elements("controller").Select(e => new Controller { name = (string)e.Attribute("name") }));
         xml.element.Element("displayList")?.Elements().Select(e => UIPackage.Create(e, null)).ToList().ForEach(AddChild);
     }
-    internal override void Tick()
-    {
-        OnUpdate();
-        children.Where(c => c.visible).ToList().ForEach(c => c.Tick());
-    }
     public override void Dispose() => children.ForEach(c => c.Dispose());
-    internal override string Describe() => string.Concat(_controllers.Select(c => " " + c.name + "=" + c.selectedIndex));
+    internal override string Describe() => string.Concat(_controllers.Select(c => " " + c.name + "=" + c.selectedIndex)) + (scale != 1 ? " scale=" + scale.ToString("0.##") : "");
 }
 
 public class GButton : GComponent

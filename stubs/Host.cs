@@ -1,5 +1,6 @@
 // Stand-in for the Unity player: runs the frames and turns typed commands into touches, keys and battle reports.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using FairyGUI;
@@ -72,53 +73,35 @@ public static class Host
     {
         foreach (Window _window in Window.shown)
         {
-            Console.WriteLine("[" + _window.contentPane.name + "]" + _window.contentPane.Describe() + (_window.contentPane.scale != 1 ? " scale=" + _window.contentPane.scale.ToString("0.##") : ""));
-            Print(_window.contentPane, "");
+            Console.WriteLine("[" + _window.contentPane.name + "]" + _window.contentPane.Describe());
+            foreach ((string _path, GObject _object) in Walk(_window.contentPane, ""))
+            {
+                Console.WriteLine(_path + _object.Describe());
+            }
         }
         Console.WriteLine("scene: " + string.Join(", ", GameObject.scene.Where(g => g.activeSelf).Select(g => g.name)));
     }
-    static void Print(GComponent com, string path)
+    // Every visible object under com with its dotted path of names.
+    static IEnumerable<(string, GObject)> Walk(GComponent com, string path)
     {
         foreach (GObject _child in com.children.Where(c => c.visible))
         {
-            Console.WriteLine(path + _child.name + _child.Describe());
-            if (_child is GComponent _com)
+            yield return (path + _child.name, _child);
+            foreach ((string, GObject) _item in _child is GComponent _com ? Walk(_com, path + _child.name + ".") : [])
             {
-                Print(_com, path + _child.name + ".");
+                yield return _item;
             }
         }
     }
-    // The named object in the top-most window that has it, then each further name a child of the one before.
+    // The first object in the top-most window whose path ends with the given names.
     static void OnClick(string path)
     {
-        string[] _names = path.Split('.');
-        GObject _object = Window.shown.AsEnumerable().Reverse().Select(w => Find(w, _names[0])).FirstOrDefault(o => o != null);
-        foreach (string _name in _names.Skip(1))
-        {
-            _object = _object?.asCom?.GetChild(_name);
-        }
-        if (_object == null || !_object.visible)
-        {
-            Console.WriteLine("nothing to click: " + path);
-            return;
-        }
+        GObject _object = Window.shown.AsEnumerable().Reverse().SelectMany(w => Walk(w, ".")).FirstOrDefault(p => p.Item1.EndsWith("." + path)).Item2;
         if (_object is GButton _button && _button.checkMode)
         {
             _button.selected = !_button.selected;
             _button.onChanged.Call();
         }
-        _object.onClick.Call();
-    }
-    static GObject Find(GComponent com, string name)
-    {
-        foreach (GObject _child in com.children.Where(c => c.visible))
-        {
-            GObject _found = _child.name == name ? _child : _child is GComponent _com ? Find(_com, name) : null;
-            if (_found != null)
-            {
-                return _found;
-            }
-        }
-        return null;
+        (_object ?? throw new Exception("nothing to click: " + path)).onClick.Call();
     }
 }

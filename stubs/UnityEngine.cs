@@ -49,7 +49,6 @@ public class GameObject : Object
         typeof(T).GetMethod("Awake", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.Invoke(_component, null);
         return _component;
     }
-    public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
     public static GameObject Instantiate(GameObject original) => new GameObject(original.name + "(Clone)");
     public static GameObject[] FindGameObjectsWithTag(string tag) => scene.Where(g => g.tag == tag).ToArray();
 }
@@ -79,9 +78,9 @@ public static class ColorUtility
 {
     public static bool TryParseHtmlString(string htmlString, out Color color)
     {
-        bool _parsed = int.TryParse(htmlString.TrimStart('#'), System.Globalization.NumberStyles.HexNumber, null, out int _rgb);
-        color = _parsed ? new Color((_rgb >> 16 & 255) / 255f, (_rgb >> 8 & 255) / 255f, (_rgb & 255) / 255f) : Color.white;
-        return _parsed;
+        int _rgb = Convert.ToInt32(htmlString.Substring(1), 16);
+        color = new Color((_rgb >> 16) / 255f, (_rgb >> 8 & 255) / 255f, (_rgb & 255) / 255f);
+        return true;
     }
 }
 
