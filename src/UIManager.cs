@@ -17,7 +17,6 @@ public class UIManager
     public void OnOpenPanel(UIPanelType uiPanelType, bool buildNew)
     {
         BasePanel _panel = _panels.Find(p => p.uiPanelType == uiPanelType);
-        // Without buildNew a panel of that type that is still open is brought back to the top.
         if (_panel == null || buildNew)
         {
             _panel = (BasePanel)System.Activator.CreateInstance(System.Type.GetType(uiPanelType.ToString()), "Main", uiPanelType, this);

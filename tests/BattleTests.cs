@@ -24,7 +24,8 @@ public class BattleTests
     {
         foreach (string _end in new[] { "wait 6.1", "click btn_reset" })
         {
-            string _screen = GameRun.Run("tap;gold 10;die;" + _end + ";show");
+            string _screen = GameRun.Run("tap;gold 10;die;" + _end + ";show;click btn_get;tap;die;show");
+            Assert.Contains("[GameFuHuoPanel]", _screen.Split("> show")[2]);
             Assert.Contains("failed level 1", _screen);
             Assert.Contains("[GameOverPanel] c_type=2", _screen);
             Assert.Contains("failed\ntxt_defen: 20\n", _screen);
@@ -64,8 +65,9 @@ public class BattleTests
         Assert.DoesNotContain("fullscreen", _once);
         Assert.Contains("btn_gold.title: 60\ntxt_level: 2\n", GameRun.Run("tap;gold 10;win;click btn_ads;show"));
         Assert.Contains("btn_gold.title: 10\ntxt_level: 1\n", GameRun.Run("tap;gold 10;die;click btn_reset;click btn_get;show"));
-        string _magnet = GameRun.Run("click btn_xijin;wait 121;tap;win;click btn_get;show", "Data_Game_Level=2");
-        Assert.Contains("fullscreen video", _magnet);
-        Assert.DoesNotContain("citie", _magnet.Split("> show")[1]);
+        string[] _magnet = GameRun.Run("click btn_xijin;wait 121;tap;win;click btn_get;show;tap;win;show", "Data_Game_Level=2").Split("> show");
+        Assert.Contains("fullscreen video", _magnet[0]);
+        Assert.DoesNotContain("citie", _magnet[1]);
+        Assert.Contains("txt_xijin: 0%", _magnet[2]);
     }
 }

@@ -27,7 +27,7 @@ public class ShopTests
     {
         string[] _shows = GameRun.Run("click btn_shop;click list_tuoluo.3;show;click list_tuoluo.4;show", "Data_Total_Gold=600").Split("> show");
         Assert.Contains("btn_gold.title: 100\n", _shows[1]);
-        Assert.Contains("list_tuoluo.3.number: 2\nlist_tuoluo.3.select\n", _shows[1]);
+        Assert.Contains("list_tuoluo.3.icon url=ui://Main/tuoluo2\nlist_tuoluo.3.number: 2\nlist_tuoluo.3.select\n", _shows[1]);
         Assert.Contains("gyro_tuoluo2(Clone)", _shows[1]);
         Assert.Contains("金币不足", _shows[2]);
         Assert.Contains("list_tuoluo.4.title: 1000", _shows[2]);
