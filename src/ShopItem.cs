@@ -29,24 +29,6 @@ public class ShopItem : GButton
         _c_tuoluo.selectedIndex = _tuoluoId > 99 ? 0 : 1;
         tlid = _tuoluoId;
 
-        // A saved value of 1 marks the top as owned; owned entries hide the price and show the
-        // icon in full colour.
-        if (PlayerPrefs.GetInt(DataCounts.Data_tuoluo_id + _tuoluoId) == 1)
-        {
-            GetChild("n5").visible = false;
-            GetChild("title").visible = false;
-            GetChild("icon").position = new Vector3(11, 0, 0);
-			GetChild("icon").asLoader.color = Color.white;
-		}
-		else
-        {
-            GetChild("n5").visible = true;
-            GetChild("title").visible = true;
-            GetChild("icon").position = new Vector3(11, -26, 0);
-            GetChild("icon").asLoader.color = Color.black;
-            GetChild("icon").asLoader.alpha = 0.8f;
-        }
-
         setShowModel(tuoLuoBase);
 
         if (_tuoluoId >= 100)
@@ -78,6 +60,25 @@ public class ShopItem : GButton
             // For single tops, Gold is shown as-is as the price text.
             this.title = tuoLuoBase.Gold;
             this.GetChild("number").text = _tuoluoId.ToString();
+        }
+
+        // A saved value of 1 marks the top as owned; owned entries hide the price and show the
+        // icon in full colour.
+        if (PlayerPrefs.GetInt(DataCounts.Data_tuoluo_id + _tuoluoId) == 1)
+        {
+            GetChild("n5").visible = false;
+            GetChild("title").visible = false;
+            GetChild("icon").position = new Vector3(11, 0, 0);
+			GetChild("icon").asLoader.color = Color.white;
+            GetChild("icon").asLoader.alpha = 1f;
+		}
+		else
+        {
+            GetChild("n5").visible = true;
+            GetChild("title").visible = true;
+            GetChild("icon").position = new Vector3(11, -26, 0);
+            GetChild("icon").asLoader.color = Color.black;
+            GetChild("icon").asLoader.alpha = 0.8f;
         }
     }
 
