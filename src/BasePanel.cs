@@ -13,9 +13,9 @@ public class BasePanel : Window
     }
     protected override void OnInit()
     {
-        OnInitPannel();
+        OnInitPanel();
     }
-    protected virtual void OnInitPannel()
+    protected virtual void OnInitPanel()
     {
     }
     public void ToCloseSelfUI()

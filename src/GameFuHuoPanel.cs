@@ -8,11 +8,11 @@ public class GameFuHuoPanel : BasePanel
 {
     GButton btn_fuhuo;
     GTextField txt_time;
-    public GameFuHuoPanel(string packageName, UIPanelType uiPanelTypeype, UIManager uiManager) : base(packageName, uiPanelTypeype, uiManager)
+    public GameFuHuoPanel(string packageName, UIPanelType uiPanelType, UIManager uiManager) : base(packageName, uiPanelType, uiManager)
     {
     }
 
-    protected override void OnInitPannel()
+    protected override void OnInitPanel()
     {
         Messenger.AddListener(AdsEvents.Ads_Rebirth, OnFinishAds);
         txt_time = contentPane.GetChild("txt_time").asTextField;

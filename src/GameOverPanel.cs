@@ -14,11 +14,11 @@ public class GameOverPanel : BasePanel
     GButton btn_ads;
     Controller c_type;
     GButton i_tuo;
-    public GameOverPanel(string packageName, UIPanelType uiPanelTypeype, UIManager uiManager) : base(packageName, uiPanelTypeype, uiManager)
+    public GameOverPanel(string packageName, UIPanelType uiPanelType, UIManager uiManager) : base(packageName, uiPanelType, uiManager)
     {
     }
 
-    protected override void OnInitPannel()
+    protected override void OnInitPanel()
     {
 
         i_tuo = contentPane.GetChild("i_tuo").asButton;

@@ -21,14 +21,14 @@ public class MainPanel : BasePanel
     GButton btn_ads;
     public int shop_type;
     GImage super;
-    public MainPanel(string packageName, UIPanelType uiPanelTypeype, UIManager uiManager) : base(packageName, uiPanelTypeype, uiManager)
+    public MainPanel(string packageName, UIPanelType uiPanelType, UIManager uiManager) : base(packageName, uiPanelType, uiManager)
     {
         // Static handle set in the constructor, so the most recently built MainPanel replaces any
         // earlier one.
         Instace = this;
     }
 
-    protected override void OnInitPannel()
+    protected override void OnInitPanel()
     {
         super = contentPane.GetChild("super").asImage;
         btn_audio = contentPane.GetChild("btn_audio").asButton;

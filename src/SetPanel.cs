@@ -6,11 +6,11 @@ using DG.Tweening;
 /// </summary>
 public class SetPanel : BasePanel
 {
-    public SetPanel(string packageName, UIPanelType uiPanelTypeype, UIManager uiManager) : base(packageName, uiPanelTypeype, uiManager)
+    public SetPanel(string packageName, UIPanelType uiPanelType, UIManager uiManager) : base(packageName, uiPanelType, uiManager)
     {
     }
 
-    protected override void OnInitPannel()
+    protected override void OnInitPanel()
     {
         contentPane.GetChild("btn_back").onClick.Add(() =>
         {

@@ -3,11 +3,11 @@ using FairyGUI;
 public class ShopPanel : BasePanel
 {
     GList list_tuoluo;
-    public ShopPanel(string packageName, UIPanelType uiPanelTypeype, UIManager uiManager) : base(packageName, uiPanelTypeype, uiManager)
+    public ShopPanel(string packageName, UIPanelType uiPanelType, UIManager uiManager) : base(packageName, uiPanelType, uiManager)
     {
     }
 
-    protected override void OnInitPannel()
+    protected override void OnInitPanel()
     {
         contentPane.GetController("c_shop").selectedIndex = MainPanel.Instace.shop_type;
         contentPane.GetChild("btn_back").onClick.Add(() =>
