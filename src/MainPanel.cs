@@ -8,12 +8,12 @@ using DG.Tweening;
 /// </summary>
 public class MainPanel : BasePanel
 {
-    public static MainPanel Instace;
+    public static MainPanel Instance;
     GButton btn_gold;
     GButton btn_gj;
     GButton btn_audio;
     GButton btn_xijin;
-    bool isCahangAn;
+    bool isChangAn;
     float _clickTime;
     bool isEnterGame;
     GTextField txt_attack;
@@ -25,7 +25,7 @@ public class MainPanel : BasePanel
     {
         // Static handle set in the constructor, so the most recently built MainPanel replaces any
         // earlier one.
-        Instace = this;
+        Instance = this;
     }
 
     protected override void OnInitPanel()
@@ -143,7 +143,7 @@ public class MainPanel : BasePanel
     }
     protected override void OnShown()
     {
-        isCahangAn = false;
+        isChangAn = false;
         _clickTime = 0;
         isEnterGame = false;
         super.visible = false;
@@ -170,7 +170,7 @@ public class MainPanel : BasePanel
     {
         btn_gold.title = DataManager.OnChangeTotalGold(0).ToString();
         contentPane.GetChild("txt_level").text = "" + GameManager.Instance.game_level;
-        OnSetHightFire();
+        OnSetHighFire();
         OnBattleUpgrade();
         // Runs the upgrade refresh once now and again 0.2 seconds later, picking up values that
         // may still change in the meantime.
@@ -179,7 +179,7 @@ public class MainPanel : BasePanel
             OnBattleUpgrade();
         });
     }
-    void OnSetHightFire()
+    void OnSetHighFire()
     {
         int _bulletNumber = 0;
         int _bulletID = 1;
@@ -224,22 +224,22 @@ public class MainPanel : BasePanel
     void OnEnterGame()
     {
         // Entering the game happens when the press starts off the UI. The hold branch only runs
-        // while isCahangAn is already set, which also sets isEnterGame, so the timer path does not
+        // while isChangAn is already set, which also sets isEnterGame, so the timer path does not
         // run again in practice.
         if (Input.GetMouseButton(0))
         {
             if (!isEnterGame)
             {
-                if (!isCahangAn)
+                if (!isChangAn)
                 {
                     if (!Stage.isTouchOnUI)
                     {
-                        isCahangAn = true;
+                        isChangAn = true;
                         isEnterGame = true;
                         GameManager.Instance.currentUiManager.GameUIManager();
                     }
                 }
-                if (isCahangAn)
+                if (isChangAn)
                 {
                     _clickTime += Time.deltaTime;
                     if (_clickTime >= 0.25f)
@@ -253,7 +253,7 @@ public class MainPanel : BasePanel
         // Releasing the button resets the state so the next press can enter the game again.
         if (Input.GetMouseButtonUp(0))
         {
-            isCahangAn = false;
+            isChangAn = false;
             _clickTime = 0;
             isEnterGame = false;
         }
@@ -291,7 +291,7 @@ public class MainPanel : BasePanel
         AdsManager.Instance.OnDeleteEvents(DataEvents.Evt_refresh_gold, OnRefreshData);
         AdsManager.Instance.OnDeleteEvents(AdsEvents.Ads_up_ads, OnAdsUpFinish);
         AdsManager.Instance.OnDeleteEvents(AdsEvents.Ads_super_gold, OnSuperGold);
-        isCahangAn = false;
+        isChangAn = false;
         _clickTime = 0;
         isEnterGame = false;
     }

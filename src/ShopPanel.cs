@@ -9,7 +9,7 @@ public class ShopPanel : BasePanel
 
     protected override void OnInitPanel()
     {
-        contentPane.GetController("c_shop").selectedIndex = MainPanel.Instace.shop_type;
+        contentPane.GetController("c_shop").selectedIndex = MainPanel.Instance.shop_type;
         contentPane.GetChild("btn_back").onClick.Add(() =>
         {
             ToOtherPanel(UIPanelType.MainPanel, true, false);
