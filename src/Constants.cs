@@ -19,7 +19,7 @@ public class DataCounts
     public const string Data_Total_Gold = "Data_Total_Gold";
     public const string Data_Game_Level = "Data_Game_Level";
     public const string Data_audio_state = "Data_audio_state";
-    public const string Data_vitate_state = "Data_vitate_state";
+    public const string Data_vibrate_state = "Data_vibrate_state";
     public const string Data_xijin_number = "Data_xijin_number";
     public const string Player_Up_gold_number = "Player_Up_gold_number";
     public const string Player_Up_ads_number = "Player_Up_ads_number";

@@ -93,7 +93,7 @@ public class MainPanel : BasePanel
             // A selected button means muted: selected saves 0 and unselected saves 1, which plays
             // audio.
             PlayerPrefs.SetInt(DataCounts.Data_audio_state, btn_audio.selected == true ? 0 : 1);
-            OnChengAudioVitate();
+            OnChangeAudioVibrate();
         });
         Messenger.AddListener(AdsEvents.Ads_super_gold, OnSuperGold);
         btn_xijin.onClick.Add(() =>
@@ -127,7 +127,7 @@ public class MainPanel : BasePanel
         PlayerPrefs.SetInt(DataCounts.Player_Up_ads_number, _attack_ads + 1);
         OnRefreshData();
     }
-    void OnChengAudioVitate()
+    void OnChangeAudioVibrate()
     {
         if (PlayerPrefs.GetInt(DataCounts.Data_audio_state) == 1)
         {
@@ -147,7 +147,7 @@ public class MainPanel : BasePanel
         _clickTime = 0;
         isEnterGame = false;
         super.visible = false;
-        OnChengAudioVitate();
+        OnChangeAudioVibrate();
         OnRefreshData();
         // The magnet button appears only after level 1.
         if (GameManager.Instance.game_level > 1 )

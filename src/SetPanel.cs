@@ -25,7 +25,7 @@ public class SetPanel : BasePanel
     /// <summary>
     /// Applies the saved audio state, where 1 means play.
     /// </summary>
-    void OnChengAudioVitate()
+    void OnChangeAudioVibrate()
     {
         if (PlayerPrefs.GetInt(DataCounts.Data_audio_state) == 1)
         {
@@ -35,6 +35,6 @@ public class SetPanel : BasePanel
         {
             GameManager.Instance.audioSourceManager.StopAudio();
         }
-        PlayerPrefs.GetInt(DataCounts.Data_vitate_state);
+        PlayerPrefs.GetInt(DataCounts.Data_vibrate_state);
     }
 }
