@@ -24,14 +24,14 @@ public class GameFuHuoPanel : BasePanel
 
         contentPane.GetChild("btn_reset").onClick.Add(() =>
         {
-            GameFiale();
+            GameFail();
         });
     }
     private void OnFinishAds()
     {
         Debug.Log("复活了 ");
         ToCloseSelfUI();
-        // Stops the countdown in OnUpdate so it cannot also trigger GameFiale after the revive.
+        // Stops the countdown in OnUpdate so it cannot also trigger GameFail after the revive.
         isadsShow = true;
         MyPlayerTuoLuo.Instance.isDie = false;
         // Grants about three seconds of invulnerability after reviving.
@@ -57,14 +57,14 @@ public class GameFuHuoPanel : BasePanel
             txt_time.text = ((int)fuhuo_time) + "s";
             if (fuhuo_time < 0)
             {
-                // Set before GameFiale so the failure runs only once even though OnUpdate keeps
+                // Set before GameFail so the failure runs only once even though OnUpdate keeps
                 // being called.
                 isadsShow = true;
-                GameFiale();
+                GameFail();
             }
         }
     }
-    void GameFiale()
+    void GameFail()
     {
         GameManager.Instance.success_failed = 0;
         ToCloseSelfUI();
