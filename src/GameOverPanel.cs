@@ -102,10 +102,10 @@ public class GameOverPanel : BasePanel
     void ShowType()
     {
         // Unlock entries are looked up by the next level number, and shown only after a win.
-        int _wqID = GameManager.Instance.game_level+1;
-        if (_wqID <= DataManager.cfg_EnemyUnlock.Count &&GameManager.Instance.success_failed==1)
+        int _next_level = GameManager.Instance.game_level+1;
+        if (_next_level <= DataManager.cfg_EnemyUnlock.Count &&GameManager.Instance.success_failed==1)
         {
-            EnemyUnlock _enemyUnlock = DataManager.cfg_EnemyUnlock[_wqID];
+            EnemyUnlock _enemyUnlock = DataManager.cfg_EnemyUnlock[_next_level];
             // BType -1 marks a weapon unlock, where LockRate holds a bullet id instead of a
             // fraction.
             if (_enemyUnlock.BType == -1)
@@ -119,13 +119,13 @@ public class GameOverPanel : BasePanel
             }
             else
             {
-                float _ff = i_tuo.GetChild("n1").asImage.fillAmount;
+                float _fill = i_tuo.GetChild("n1").asImage.fillAmount;
                 // A bar that is nearly empty or was never drawn gets refilled, so the tween starts
                 // from full.
                 if (i_tuo.GetChild("n1").asImage.fillAmount <= 0.1f)
                 {
                     i_tuo.GetChild("n1").asImage.fillAmount = 1;
-                    _ff = 1;
+                    _fill = 1;
                 }
 
                 c_type.selectedIndex = 0;
@@ -135,9 +135,9 @@ public class GameOverPanel : BasePanel
                 i_tuo.GetChild("n0").asImage.color = _color;
                 // Fill is 1 - LockRate, so the bar drains as progress grows; at LockRate 1 it is
                 // empty and the unlock sound plays.
-                GTween.To(_ff, 1 - _enemyUnlock.LockRate, 1).OnUpdate((tweenr) =>
+                GTween.To(_fill, 1 - _enemyUnlock.LockRate, 1).OnUpdate((tweener) =>
                 {
-                    i_tuo.GetChild("n1").asImage.fillAmount = tweenr.value.x;
+                    i_tuo.GetChild("n1").asImage.fillAmount = tweener.value.x;
                 }).OnComplete(() =>
                 {
                     if (_enemyUnlock.LockRate >= 1)
