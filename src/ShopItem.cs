@@ -37,16 +37,16 @@ public class ShopItem : GButton
             // For set entries, the Gold field holds "first,last", an inclusive id range. For
             // example "3,6" covers 4 tops, and the set is saved as owned once all 4 are owned.
             string[] _mtuoluo_Ids = tuoLuoBase.Gold.Split(',');
-            int _j = 0;
-            int _j_number = int.Parse(_mtuoluo_Ids[1]) - int.Parse(_mtuoluo_Ids[0])+1;
+            int _owned_number = 0;
+            int _set_number = int.Parse(_mtuoluo_Ids[1]) - int.Parse(_mtuoluo_Ids[0])+1;
             for (int i = int.Parse(_mtuoluo_Ids[0]); i <=int.Parse(_mtuoluo_Ids[1]); i++)
             {
                 if (PlayerPrefs.GetInt(DataCounts.Data_tuoluo_id + i) == 1)
                 {
-                    _j++;
+                    _owned_number++;
                 }
             }
-            if (_j == _j_number)
+            if (_owned_number == _set_number)
             {
                 PlayerPrefs.SetInt(DataCounts.Data_tuoluo_id + _tuoluoId, 1);
             }
