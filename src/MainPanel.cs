@@ -263,12 +263,12 @@ public class MainPanel : BasePanel
         if (btn_upgrade != null)
         {
             // The tier is the ads-bought and gold-bought upgrades added together.
-            int _attack_up_ads = PlayerPrefs.GetInt(DataCounts.Player_Up_ads_number) + PlayerPrefs.GetInt(DataCounts.Player_Up_gold_number);
-            txt_attack.text = "攻击力：    " + DataManager.cfg_AttackUp[_attack_up_ads].Attack;
+            int _attack_tier = PlayerPrefs.GetInt(DataCounts.Player_Up_ads_number) + PlayerPrefs.GetInt(DataCounts.Player_Up_gold_number);
+            txt_attack.text = "攻击力：    " + DataManager.cfg_AttackUp[_attack_tier].Attack;
             Debug.Log("<color=red>  ads =   </color>" + PlayerPrefs.GetInt(DataCounts.Player_Up_ads_number) + " gold = " + PlayerPrefs.GetInt(DataCounts.Player_Up_gold_number));
             // Every fifth tier is ad-only: when the tier plus one is divisible by 5, e.g. tier 4
             // or tier 9, the ad button replaces the gold one.
-            if ((_attack_up_ads + 1) % 5 == 0)
+            if ((_attack_tier + 1) % 5 == 0)
             {
                 btn_ads.visible = true;
                 btn_upgrade.visible = false;
@@ -277,12 +277,12 @@ public class MainPanel : BasePanel
             {
                 btn_upgrade.visible = true;
                 btn_ads.visible = false;
-                btn_upgrade.title = DataManager.cfg_AttackUp[_attack_up_ads + 1].Gold.ToString();
-                BigInteger _att = MathChange.GetChangeNumber(DataManager.cfg_AttackUp[_attack_up_ads].Attack);
+                btn_upgrade.title = DataManager.cfg_AttackUp[_attack_tier + 1].Gold.ToString();
+                BigInteger _att = MathChange.GetChangeNumber(DataManager.cfg_AttackUp[_attack_tier].Attack);
                 // play_attack is half of the tier's parsed attack value, and is only updated on
                 // non-ad tiers.
                 GameManager.Instance.play_attack =_att / 2;
-                btn_upgrade.GetChild("red").visible = DataManager.cfg_AttackUp[_attack_up_ads + 1].Gold <= DataManager.OnChangeTotalGold(0);
+                btn_upgrade.GetChild("red").visible = DataManager.cfg_AttackUp[_attack_tier + 1].Gold <= DataManager.OnChangeTotalGold(0);
             }
         }
     }
